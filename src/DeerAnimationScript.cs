@@ -11,5 +11,6 @@ public class DeerAnimationScript : MonoBehaviour {
 
     public void DeerAnimationEvent(int animIndex)
     {
+        deer.animationName = deer.GetAnimation();
     }
 }

@@ -28,9 +28,9 @@ public class DeerMovementScript : MonoBehaviour {
 
 			Vector3 pos = movePos [i];
 						
-			// Distance is measured from this object, not from each deer; at speed 2, a point 10
-			// units away gives a 5 second tween.
-			float distance = Vector3.Distance (transform.position, pos);		
+			// Distance is measured from each deer; at speed 2, a point 10 units away gives a 5
+			// second tween.
+			float distance = Vector3.Distance (deer.position, pos);		
 			float speed = 2.0f;
 			float durationTime = distance / speed;
 			iTween.MoveTo (deer.gameObject, 

@@ -285,10 +285,9 @@ public class Enemy : MonoBehaviour
     void Update()
     {
         
-        // Find returns the first enemyhealth in the scene, so only one health bar is turned to
-        // face the player per frame.
-        if (GameObject.Find("enemyhealth") != null)
-            GameObject.Find("enemyhealth").transform.LookAt(target_fps);
+        // Each enemy turns its own health bar to face the player.
+        if (transform.Find("enemyhealth") != null)
+            transform.Find("enemyhealth").LookAt(target_fps);
 
         // AI runs only while the enemy is alive and play is active, unpaused and not showing an
         // objective.

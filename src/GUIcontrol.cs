@@ -123,9 +123,8 @@ public class GUIcontrol : MonoBehaviour {
 
 		lightPole = GameObject.FindGameObjectsWithTag("LightPole");
 		
-		// The bound stops one short, so the last pole found never gets a collider; with no poles
-		// the loop does not run.
-		for(int i=0; i<lightPole.Length-1;i++)
+		// Every pole found gets a collider; with no poles the loop does not run.
+		for(int i=0; i<lightPole.Length;i++)
 		{
 			cb = lightPole[i].AddComponent<BoxCollider>();
 			cb.size = new Vector3(cb.size.x,cb.size.y,0.2414495f);
