@@ -10,7 +10,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<(Object obj, double at)> pending = new List<(Object, double)>();
 		internal static double time;
-		public static int frameCount { get; private set; }
+		internal static int frameCount;
 
 		// Start before a script's first Update, then Update on the enabled scripts of active
 		// objects, coroutines resumed, delayed destroys done and input edges cleared.

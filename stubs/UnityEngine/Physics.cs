@@ -102,8 +102,5 @@ namespace UnityEngine
 		public ContactPoint[] contacts = new ContactPoint[0];
 	}
 
-	public struct ContactPoint
-	{
-		public Vector3 point, normal;
-	}
+	public struct ContactPoint { }
 }
