@@ -137,6 +137,7 @@ public class Enemy : MonoBehaviour
                 transform.GetChild(0).GetComponent<Animation>().Play("run_death");
                 animationName = "run_death";
                 Debug.Log("Animation Name1" + transform.GetChild(0).GetComponent<Animation>().clip.name);
+                deadEnemyPos = transform.GetChild(0).position;
                 isBulletHit = true;
                 if (GameConstants.wasHeadShot==false)
                 {
@@ -254,12 +255,12 @@ public class Enemy : MonoBehaviour
     }
 
     /// <summary>
-    /// Fires only if the enemy was not hit or blasted during the delay.
+    /// Fires only if the enemy was not hit, killed or blasted during the delay.
     /// </summary>
     IEnumerator fireIfRunning(int mydelay)
     {           
         yield return new WaitForSeconds((float)mydelay);
-        if (isHitInHead == false && isHitInBody == false && killByBlast == false)
+        if (isHit == false && isHitInHead == false && isHitInBody == false && killByBlast == false)
         {
             transform.GetComponent<hoMove>().Stop();
             transform.LookAt(target_fps);

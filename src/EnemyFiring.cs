@@ -50,7 +50,7 @@ public class EnemyFiring : MonoBehaviour
             prefab_fireEffect.SetActive(true);            
             fireAudio.transform.GetComponent<AudioSource> ().Play ();
             // After totalBulletToFire shots the burst ends and the next wait is StartTimeDelay.
-            if (toggleCount >= totalBulletToFire)
+            if (toggleCount >= totalBulletToFire - 1)
             {               
                 FiringTime.Stop();
                 // The upper bound is exclusive, so the value is 3 to 7 and damage lands when it is

@@ -51,14 +51,19 @@ public class EnemyTests : Scene
 		Assert.True(Anim(l.runAndFire).IsPlaying("Firing"));
 	}
 
-	[Fact]
-	public void RunAndFireHitWithinFiveSecondsDoesNotFire()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void RunAndFireHitWithinFiveSecondsDoesNotFire(bool killed)
 	{
 		Fire();
-		Run(2);
-		l.runAndFire.isHitInBody = true;
 		Run(4);
+		l.runAndFire.isHitInBody = true;
+		if (killed)
+			l.runAndFire.HitMe();
+		Run(1.5f);
 		Assert.False(l.runAndFire.firing);
+		Assert.False(Anim(l.runAndFire).IsPlaying("Firing"));
 	}
 
 	[Fact]
@@ -99,9 +104,9 @@ public class EnemyTests : Scene
 	{
 		Fire();
 		var muzzle = l.standAndFire.GetComponent<EnemyFiring>().prefab_fireEffect;
-		// A 2 s start delay and a 1 s gap, eleven shots a second apart, then the 10 s delay.
+		// A 2 s start delay and a 1 s gap, ten shots a second apart, then the 10 s delay.
 		Assert.Equal(0, Shots(muzzle, 3));
-		Assert.Equal(11, Shots(muzzle, 10.5f));
+		Assert.Equal(10, Shots(muzzle, 9.5f));
 		Assert.Equal(0, Shots(muzzle, 10.5f));
 		Assert.Equal(1, Shots(muzzle, 1));
 	}

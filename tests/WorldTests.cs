@@ -87,11 +87,15 @@ public class WorldTests : Scene
 	public void ADeerShotAfterItsClipEventDiesByRunDeath(bool headShot, string texture)
 	{
 		l.herd.SetActive(true);
-		Host.Frame(Level.Step);
+		Run(0.1f);
 		var model = l.deer[0].transform.GetChild(0);
 		model.gameObject.SendMessage("DeerAnimationEvent", 0);
 		GameConstants.wasHeadShot = headShot;
+		Vector3 at = model.position;
 		l.deer[0].HitMe();
+		Host.Frame(Level.Step);
+		// The model stays where it died, give or take the frame's run.
+		Assert.True(Vector3.Distance(at, model.position) < 0.5f);
 		Assert.True(model.GetComponent<Animation>().IsPlaying("run_death"));
 		Assert.Equal(-1, model.localScale.x);
 		Assert.Equal(texture, model.Find("RedDeer").GetComponent<Renderer>().material.mainTexture?.name);
