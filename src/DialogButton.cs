@@ -68,7 +68,7 @@ public class DialogButton : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>();
+		render = gameObject.GetComponent<SpriteRenderer>();
 	}
 	
 	public void Reset() {
@@ -93,7 +93,7 @@ public class DialogButton : MonoBehaviour {
 	}
 	
 	public void Normal() {
-		render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>();
+		render = gameObject.GetComponent<SpriteRenderer>();
 		
 			
 		if (hasTexture && render != null) render.sprite = texture1;

@@ -71,12 +71,12 @@ public class Enemy : MonoBehaviour
         deer = transform.GetChild(0);
 
         prefab_timer = GameObject.FindGameObjectWithTag("Timer");
-        weapon = GameObject.Find(GameConstants.SelectedWeaponName + string.Empty);
+        weapon = GameObject.Find(GameConstants.SelectedWeaponName);
 
         // From level 6 the player script is looked up on the selected weapon object; below that it
         // must be assigned through SetPlayer.
         if (GameConstants.levelNo >= 6)
-            player = GameObject.Find(GameConstants.SelectedWeaponName + string.Empty).GetComponent<FPS>();
+            player = GameObject.Find(GameConstants.SelectedWeaponName).GetComponent<FPS>();
         components = GetComponentsInChildren<Rigidbody>();
         colliders = GetComponentsInChildren<SphereCollider>();
         //Set the isKinematic Mode On
@@ -120,7 +120,7 @@ public class Enemy : MonoBehaviour
             PlayerPrefs.SetInt("TotalKills", GameConstants.totalKills);
             PlayerPrefs.Save();
             if (GameConstants.levelNo >= 6)
-                player = GameObject.Find(GameConstants.SelectedWeaponName + string.Empty).GetComponent<FPS>();
+                player = GameObject.Find(GameConstants.SelectedWeaponName).GetComponent<FPS>();
 
             player.SetTotalKills(GameConstants.totalKills);
 
@@ -229,7 +229,7 @@ public class Enemy : MonoBehaviour
 
                     // make blast sound
                     GameObject particle = (GameObject)Instantiate(prefeb_explosion, transform.position, Quaternion.identity);
-                    blastAudio.GetComponent<AudioSource>().GetComponent<AudioSource>().Play();
+                    blastAudio.GetComponent<AudioSource>().Play();
 
                     Destroy(particle, 3.0f);
                     
@@ -259,7 +259,7 @@ public class Enemy : MonoBehaviour
     /// </summary>
     IEnumerator fireIfRunning(int mydelay)
     {           
-        yield return new WaitForSeconds((float)mydelay);
+        yield return new WaitForSeconds(mydelay);
         if (isHit == false && isHitInHead == false && isHitInBody == false && killByBlast == false)
         {
             transform.GetComponent<hoMove>().Stop();
@@ -438,7 +438,7 @@ public class Enemy : MonoBehaviour
             {
                 // Keeps a bullet-killed model at its death position so the death clip does not
                 // move it away.
-                foldObject.transform.position = new Vector3(deadEnemyPos.x, deadEnemyPos.y, deadEnemyPos.z);
+                foldObject.transform.position = deadEnemyPos;
             }
         }
     }

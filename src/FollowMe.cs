@@ -7,7 +7,7 @@ public class FollowMe : MonoBehaviour {
 	AudioSource source;
 	// Use this for initialization
 	void Start () {
-		source = transform.gameObject.transform.GetComponent<AudioSource>();
+		source = transform.GetComponent<AudioSource>();
 	}
 	
 	// Update is called once per frame
