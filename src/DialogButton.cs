@@ -118,9 +118,6 @@ public class DialogButton : MonoBehaviour {
 			
 			RaycastHit hit;
 			
-			// This flipped screen point is computed but not used below.
-			Vector2 mousePos = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-
 	// Android uses touches only; every other platform, including the editor, uses the left mouse
 	// button.
 	if (Application.platform == RuntimePlatform.Android) 
@@ -259,12 +256,8 @@ public class DialogButton : MonoBehaviour {
 //		DefaultScreenHeight/DefaultScreenWidth * screenWidth/screenHeight
 
 		float scalex = sx * DefaultScreenHeight / DefaultScreenWidth * screenw / screenh;
-		// scalexx, scaley and scaleyx are computed but never applied.
-		float scalexx = sy * DefaultScreenWidth / DefaultScreenHeight * screenw / screenh;
 		float scaleyy = sy * DefaultScreenHeight / DefaultScreenWidth * screenw / screenh;
 
-		float scaley = sy * DefaultScreenWidth / DefaultScreenHeight * screenh / screenw;
-		float scaleyx = sy * DefaultScreenHeight / DefaultScreenWidth * screenh / screenw;
 		
 		if(MultiresScale)
 		{

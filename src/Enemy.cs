@@ -124,8 +124,6 @@ public class Enemy : MonoBehaviour
 
             player.SetTotalKills(GameConstants.totalKills);
 
-            int animationLength = components.Length;
-            
             // Run Loop and Jump are used by deer, which die by a mirrored run_death clip instead
             // of the soldier branches below.
             if (animationName == "Run Loop" || animationName == "Jump")
@@ -407,7 +405,6 @@ public class Enemy : MonoBehaviour
         }
         else if (GameConstants.isSlowMotionBullet == true)
         {
-            Animation anim = transform.GetChild(0).GetComponent<Animation>();
             if (enemyType == EnemyType.Helicopter)
             {
             }
@@ -416,7 +413,6 @@ public class Enemy : MonoBehaviour
         }
         else if (GameConstants.isGameOver)
         {          
-            Animation anim = transform.GetChild(0).GetComponent<Animation>();
             if (enemyType == EnemyType.Helicopter)
             {
             }
@@ -425,7 +421,6 @@ public class Enemy : MonoBehaviour
         else
         {
             
-            Animation anim = transform.GetChild(0).GetComponent<Animation>();
             if (enemyType == EnemyType.Helicopter)
             {
           
