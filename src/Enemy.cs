@@ -141,8 +141,8 @@ public class Enemy : MonoBehaviour
                 {
                     // A deer killed without a head shot gets the wounded texture; this needs a
                     // RedDeer child under the model.
-                    GameObject foldObject = transform.GetChild(0).FindChild("RedDeer").gameObject;
-                    foldObject.transform.GetComponent<Renderer>().material.mainTexture = (Texture)Resources.Load("Images/deerwounded", typeof(Texture));
+                    GameObject redDeer = transform.GetChild(0).FindChild("RedDeer").gameObject;
+                    redDeer.transform.GetComponent<Renderer>().material.mainTexture = (Texture)Resources.Load("Images/deerwounded", typeof(Texture));
                 }
             }
             else
@@ -428,12 +428,12 @@ public class Enemy : MonoBehaviour
         }
         if (isBulletHit)
         {
-            GameObject foldObject = transform.GetChild(0).gameObject;
+            GameObject model = transform.GetChild(0).gameObject;
             if (enemyType != EnemyType.Jeep)
             {
                 // Keeps a bullet-killed model at its death position so the death clip does not
                 // move it away.
-                foldObject.transform.position = deadEnemyPos;
+                model.transform.position = deadEnemyPos;
             }
         }
     }

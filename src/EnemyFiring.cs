@@ -15,7 +15,7 @@ public class EnemyFiring : MonoBehaviour
     Enemy enemyScript;
     int selectedBullet;
 
-    FPS healthDec;
+    FPS player;
     // Use this for initialization
     void Start()
     {
@@ -59,9 +59,9 @@ public class EnemyFiring : MonoBehaviour
                 
                 if (selectedBullet > 4) {
 
-                    healthDec = GameObject.Find(GameConstants.SelectedWeaponName).gameObject.GetComponent<FPS>();
+                    player = GameObject.Find(GameConstants.SelectedWeaponName).gameObject.GetComponent<FPS>();
                     if(GameConstants.isFireEnabled == true)
-                        healthDec.DoDamage();
+                        player.DoDamage();
                 }
                 enemyFireTime.StartTimer();
                 enemyFireTime.SetTimeDuration(StartTimeDelay);
